@@ -23,6 +23,7 @@ public class LoadingScenesControll : MonoBehaviour {
 	
 	private void Next()
 	{
+		Time.timeScale = 1;
 		Application.LoadLevel(NextScenes);
 	}
 }
