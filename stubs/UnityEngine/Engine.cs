@@ -35,7 +35,7 @@ namespace UnityEngine
 		/// <summary>Removes the GameObject t seconds of scaled time later, at the end of that frame.</summary>
 		public static void Destroy(Object obj, float t = 0f)
 		{
-			var g = obj as GameObject ?? ((Component)obj).gameObject;
+			var g = (GameObject)obj;
 			float due = Time.time + t;
 			if (!Engine.destroys.TryGetValue(g, out var at) || due < at)
 				Engine.destroys[g] = due;
