@@ -151,7 +151,7 @@ public class InputManager : MonoBehaviour {
                 anim.SetBool("isShot",false);
 
         }
-        if (!faceRight ) {
+        else {
 
                 SpeedBulletx= -20f;
                 Rigidbody2D bullet1 = Instantiate (bullet, shotHere.position, Quaternion.Euler(0,0,180));

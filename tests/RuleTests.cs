@@ -48,6 +48,14 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
+	public void TurningLeftJustAfterAShotFiresNoSecondBullet()
+	{
+		Run("load lv1", "down shoot", "wait 0.02", "up shoot", "down A", "wait 0.3");
+		Assert.Equal(1, Count("bullet(Clone)"));
+		Assert.Equal(20f, Body("bullet(Clone)").velocity.x);
+	}
+
+	[Fact]
 	public void JumpIsRefusedOffTheGround()
 	{
 		Run("load lv1", "down jump", "wait 0.1");
