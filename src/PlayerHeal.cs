@@ -70,10 +70,15 @@ public class PlayerHeal : MonoBehaviour {
             StartCoroutine(hoisinh());
             Time.timeScale = 1;
          }
-        // Falling below y = -25 ends the game without going through makeDead, so no death sound or
-        // interstitial plays.
+        // Falling below y = -25 ends the game without going through makeDead, so no death sound
+        // plays; at 0 the interstitial plays and indead goes back to 2, as in makeDead.
         if (transform.position.y <= -25f)
         {
+            if (indead == 0)
+            {
+                fullads.loadAndShowAds("game_over");
+                indead = 2;
+            }
             if (PlayerHeal.indead == 2)
             {
                 gameOV.SetActive(true);

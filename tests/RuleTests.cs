@@ -87,13 +87,17 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void DeathAtIndead0ShowsTheGameOverInterstitial()
+	public void DeathOrAFallAtIndead0ShowsTheGameOverInterstitial()
 	{
 		PlayerHeal.indead = 0;
 		Run("load lv1");
 		Kill();
 		Assert.Contains("interstitial game_over", Log);
 		Assert.Equal(2, PlayerHeal.indead);
+		Assert.True(Shown("gameOver"));
+		PlayerHeal.indead = 0;
+		Run("load lv1", "move Player 0 -25", "wait 0.05");
+		Assert.Equal(2, Regex.Matches(Log, "interstitial game_over").Count);
 		Assert.True(Shown("gameOver"));
 	}
 
