@@ -60,11 +60,11 @@ public class ButtonStartGame : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// GetKey is true on every frame while held; with the popup closed this quits.
-		if(Input.GetKey(KeyCode.Escape))
+		// Once per press: the first closes the popup, a later one quits.
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			if(Sn){
-				PopupSL.SetActive(false);	
+				back();	
 			}else{
 				
 				Application.Quit();

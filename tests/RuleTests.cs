@@ -28,10 +28,13 @@ public class RuleTests : GameTest
 	[Fact]
 	public void LevelSelectEscapeClosesThePopupElseQuits()
 	{
-		Run("load lv0", "click btnPlay", "key Escape");
+		Run("load lv0", "click btnPlay");
+		Engine.Hold(KeyCode.Escape);
+		Run("wait 0.1");
+		Engine.Release(KeyCode.Escape);
 		Assert.False(Shown("PopupSL"));
 		Assert.False(Engine.quit);
-		Run("load lv0", "key Escape");
+		Run("key Escape");
 		Assert.True(Engine.quit);
 		Assert.Contains("quit", Log);
 	}
