@@ -82,6 +82,8 @@ public class ButtonStartGame : MonoBehaviour {
 			btnPrevie.SetActive(false);
 			Ima456.SetActive(false);	
 			Ima123.SetActive(true);
+			Ima789.SetActive(false);
+			btnNext.SetActive(true);
 		}
 		if(i>0){
 			btnPrevie.SetActive(true);
@@ -93,6 +95,7 @@ public class ButtonStartGame : MonoBehaviour {
 			btnNext.SetActive(true);
 		}
 		if (i==2) {
+			Ima123.SetActive(false);
 			Ima456.SetActive(false);	
 			Ima789.SetActive(true);
 			btnNext.SetActive(false);
