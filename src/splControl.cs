@@ -19,13 +19,13 @@ public class splControl : MonoBehaviour {
 	private void Awake()
 	{
 		popupNetwork.SetActive(false);
-		ConstantSdk.sdkControl=new SDK.Api.SDKControl();
-		ConstantSdk.sdkControl.onFinish+=HandleOnFinish;;
-		ConstantSdk.sdkControl.startSDK();
 		interAdControl=new InterstitialAdControl();
 		// Fallback: if the SDK has not finished within 7 seconds, the network popup is shown and
 		// its button loads scene 1.
 		networkErrorRoutine=StartCoroutine(RunGameonNetWorkError());
+		ConstantSdk.sdkControl=new SDK.Api.SDKControl();
+		ConstantSdk.sdkControl.onFinish+=HandleOnFinish;;
+		ConstantSdk.sdkControl.startSDK();
 	}
 
 	// Use this for initialization
