@@ -87,7 +87,7 @@ public class bossController : MonoBehaviour {
         if (Time.time > nextShot && canShot == true)
         {
             nextShot = Time.time + shotRate;
-            Rigidbody2D bulletE1 = Instantiate(bulletE, shotHere.position, Quaternion.Euler(0, 0, 0)) as Rigidbody2D;
+            Rigidbody2D bulletE1 = Instantiate(bulletE, shotHere.position, Quaternion.Euler(0, 0, 0));
             Vector2 direction = (Vector2)player.transform.position - (Vector2)transform.position;
            // Force grows with distance and frame time: a 10 unit gap at 0.02 s with bulletSpeed 50
            // gives an impulse of 10.
