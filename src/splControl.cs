@@ -24,7 +24,7 @@ public class splControl : MonoBehaviour {
 		// its button loads scene 1.
 		networkErrorRoutine=StartCoroutine(RunGameonNetWorkError());
 		ConstantSdk.sdkControl=new SDK.Api.SDKControl();
-		ConstantSdk.sdkControl.onFinish+=HandleOnFinish;;
+		ConstantSdk.sdkControl.onFinish+=HandleOnFinish;
 		ConstantSdk.sdkControl.startSDK();
 	}
 
