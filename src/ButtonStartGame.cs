@@ -17,7 +17,7 @@ public class ButtonStartGame : MonoBehaviour {
 	public GameObject Ima123,Ima456,Ima789;
 	BannerAdControl banner;
 	// Use this for initialization
-	bool Sn;
+	bool popupOpen;
 	void Awake(){
 		banner=new BannerAdControl();
 		banner.showBanner(2);
@@ -63,7 +63,7 @@ public class ButtonStartGame : MonoBehaviour {
 		// Once per press: the first closes the popup, a later one quits.
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
-			if(Sn){
+			if(popupOpen){
 				back();	
 			}else{
 				
@@ -71,7 +71,7 @@ public class ButtonStartGame : MonoBehaviour {
 			}	
 		}
 		// i is the page index, 0 to 2, for the three level groups. It is clamped here because next
-		// and prie change it without bounds.
+		// and previous change it without bounds.
 		if(i<0){
 			i=0;
 		}
@@ -104,11 +104,11 @@ public class ButtonStartGame : MonoBehaviour {
 
 	public void playGame(){
 		PopupSL.SetActive (true);
-		Sn = true;
+		popupOpen = true;
 	}
 	public void back(){
 		PopupSL.SetActive (false);
-		Sn = false;
+		popupOpen = false;
 	}
 	public void Onsound(){
 		AudioListener.pause = true;
@@ -124,7 +124,7 @@ public class ButtonStartGame : MonoBehaviour {
 		StartCoroutine (next ());
 	}
 	public void Prive(){
-		StartCoroutine (prie ());
+		StartCoroutine (previous ());
 	}
 	public void lv1(){
 		Time.timeScale = 1f;
@@ -158,7 +158,7 @@ public class ButtonStartGame : MonoBehaviour {
 		yield return new WaitForSeconds (0.5f);
 		i++;
 	}
-	IEnumerator prie(){
+	IEnumerator previous(){
 		yield return new WaitForSeconds (0.5f);
 		i--;
 	}
